@@ -146,10 +146,10 @@ namespace ElraVel
 
             try
             {
-                // The minute start depends on the hour just stored. For "9:05 PM", Substring(2, 4
-                // - 2) gives "05". For "10:30 AM", Substring(3, 5 - 3) gives "30". A space is
-                // needed after the minutes, or the parse throws.
-                if (_hour < 10)
+                // The minute start depends on where the colon is. For "9:05 PM", Substring(2, 4
+                // - 2) gives "05". For "10:30 AM" or "09:30 AM", Substring(3, 5 - 3) gives "30".
+                // A space is needed after the minutes, or the parse throws.
+                if (tb_time.Text.IndexOf(":", 0, tb_time.Text.Length) == 1)
                 {
                     tempMin = int.Parse(tb_time.Text.Substring(2, tb_time.Text.IndexOf(" ", 0, tb_time.Text.Length) - 2));
                 }
